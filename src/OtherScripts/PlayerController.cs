@@ -139,7 +139,6 @@ public class PlayerController : MonoBehaviour
 
     public void MovePlayer(Vector3 _movementVector){
         if(_movementVector == Vector3.zero){
-            rb3D.velocity = Vector3.zero;
             playerAnim.Play("PlayerIdle");
         }else
         {
