@@ -13,7 +13,7 @@ while ((line = Console.ReadLine()) != null) {
 static string Status(Level _level){
     static string Shown(GameObject _shown) => _shown.activeInHierarchy ? "shown" : "hidden";
     PlayerController p = _level.player;
-    return $"player {p.transform.position} velocity {p.rb3D.velocity} {p.GetComponent<Animator>().state} pose {p.playerSpriteRend.sprite.name} facing {p.playerSpriteObj.localEulerAngles.y:0}"
+    return $"player {p.transform.position} velocity {p.GetComponent<Rigidbody>().velocity} {p.GetComponent<Animator>().state} pose {p.playerSpriteRend.sprite.name} facing {p.playerSpriteObj.localEulerAngles.y:0}"
         + $" | camera {p.playerCameraPivot.localEulerAngles.y:0} | icon {Shown(_level.character.interactableUIIcon)}"
         + $" | dialogue {Shown(_level.dialogueManager.dialogueBox)} \"{_level.dialogueManager.dialogueTextBox.text}\""
         + $" | altar \"{_level.altar.displayText.text}\" {Shown(_level.altar.displayText.gameObject)}, barrier {Shown(_level.altar.unlockAreaPiece)}, orb {Shown(_level.altar.orbDisplay)}"

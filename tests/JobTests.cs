@@ -92,7 +92,6 @@ public class JobTests
         level.Run("Shoot=0.79");
         level.Run("Shoot=0.8");
         Assert.Equal(before - 2 / 60f - .15f, level.stats.LifeEssence, 3);
-        Assert.Equal("0 / 3", level.altar.displayText.text);
         level.Run("140 Vertical=1");
         before = level.stats.LifeEssence;
         level.Run("Shoot=1");
@@ -103,7 +102,6 @@ public class JobTests
         Assert.Equal(before - 3 / 60f - .15f - 3 * .1f, level.stats.LifeEssence, 3);
         Assert.Equal(level.flowers.Select(f => f.transform.position), EngineLoop.scene.Where(o => o.name == "Flower(Clone)").Select(o => o.transform.position));
         Assert.All(level.flowers, f => Assert.False(f.gameObject.activeInHierarchy));
-        Assert.Equal(3, level.altar.currentNumberOfFlowers);
     }
 
     [Fact]

@@ -27,7 +27,6 @@ namespace UnityEngine
 
         public static void Destroy(GameObject _gameObject){
             _gameObject.destroyed = true;
-            _gameObject.transform.parent = null;
             EngineLoop.scene.Remove(_gameObject);
             foreach (Transform child in _gameObject.transform.children.ToArray()) Destroy(child.gameObject);
         }
