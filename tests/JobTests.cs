@@ -72,7 +72,6 @@ public class JobTests
         level.Run("4 Horizontal=1");
         Assert.Equal("Hello", text.text);
         Assert.Equal(standing, PlayerAt);
-        level.Run("10");
         level.Run("Jump");
         level.Run("30");
         Assert.Equal("Grow the three flowers.", text.text);
@@ -90,8 +89,8 @@ public class JobTests
         level.Run("1");
         float before = level.stats.LifeEssence;
         level.Run("Shoot=0.79");
-        level.Run("Shoot=0.8");
-        Assert.Equal(before - 2 / 60f - .15f, level.stats.LifeEssence, 3);
+        level.Run("3 Shoot=0.8");
+        Assert.Equal(before - 4 / 60f - .15f, level.stats.LifeEssence, 3);
         level.Run("140 Vertical=1");
         before = level.stats.LifeEssence;
         level.Run("Shoot=1");

@@ -16,6 +16,7 @@ public class DialogueManager : MonoBehaviour
     public TextMeshProUGUI dialogueTextBox;
 
     Coroutine delayToStart_Coroutine;
+    Coroutine addText_Coroutine;
 
     void Start()
     {
@@ -61,7 +62,10 @@ public class DialogueManager : MonoBehaviour
         }
         
         string sentence = dialogueSentences.Dequeue();
-        StartCoroutine(AddText(sentence));
+        if(addText_Coroutine != null){
+            StopCoroutine(addText_Coroutine);
+        }
+        addText_Coroutine = StartCoroutine(AddText(sentence));
     }
 
     public IEnumerator AddText(string text){

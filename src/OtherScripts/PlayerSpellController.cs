@@ -14,6 +14,7 @@ public class PlayerSpellController : MonoBehaviour
     public LayerMask growthLayer;
 
     Coroutine GrowItems_Coroutine;
+    bool isShooting;
     
     void Start()
     {
@@ -23,10 +24,11 @@ public class PlayerSpellController : MonoBehaviour
     // Update is called once per frame
     public void Update()
     {
-        if(Input.GetAxisRaw("Shoot") >= .8f){
+        if(Input.GetAxisRaw("Shoot") >= .8f && !isShooting){
         
             SpellCast();
         }
+        isShooting = Input.GetAxisRaw("Shoot") >= .8f;
         
     //Implemented actual controls for xbox and playsation. Check your input settings inside the unity edotor as well.
 
