@@ -24,11 +24,12 @@ public class PlayerSpellController : MonoBehaviour
     // Update is called once per frame
     public void Update()
     {
-        if(Input.GetAxisRaw("Shoot") >= .8f && !isShooting){
+        bool shootPressed = Input.GetAxisRaw("Shoot") >= .8f;
+        if(shootPressed && !isShooting){
         
             SpellCast();
         }
-        isShooting = Input.GetAxisRaw("Shoot") >= .8f;
+        isShooting = shootPressed;
         
     //Implemented actual controls for xbox and playsation. Check your input settings inside the unity edotor as well.
 
