@@ -15,7 +15,7 @@ public class PlayerController : MonoBehaviour
     public Transform throwSpawnPoint;
     public PlayerInteractions playerInteractions;
     public SpriteRenderer playerSpriteRend;
-    Coroutine ChangeRotationOVerTime_Coroutine;
+    Coroutine ChangeRotationOverTime_Coroutine;
     Coroutine FireSeed_Coroutine;
 
     public Sprite[] poses;
@@ -47,20 +47,20 @@ public class PlayerController : MonoBehaviour
                 
                 if(isFacingRight == true){
 
-                    if(ChangeRotationOVerTime_Coroutine != null){
-                        StopCoroutine( ChangeRotationOVerTime_Coroutine);
+                    if(ChangeRotationOverTime_Coroutine != null){
+                        StopCoroutine( ChangeRotationOverTime_Coroutine);
                     }
                     print("Rotate right");
-                    ChangeRotationOVerTime_Coroutine = StartCoroutine(ChangeRotationOverTime(30,.2f));
+                    ChangeRotationOverTime_Coroutine = StartCoroutine(ChangeRotationOverTime(30,.2f));
 
                 }else if(isFacingRight == false)
                 {
 
                     
-                    if(ChangeRotationOVerTime_Coroutine != null){
-                        StopCoroutine(ChangeRotationOVerTime_Coroutine);
+                    if(ChangeRotationOverTime_Coroutine != null){
+                        StopCoroutine(ChangeRotationOverTime_Coroutine);
                     }
-                    ChangeRotationOVerTime_Coroutine = StartCoroutine(ChangeRotationOverTime(210,.2f));
+                    ChangeRotationOverTime_Coroutine = StartCoroutine(ChangeRotationOverTime(210,.2f));
                 }
                 //Turn Right/Left.
             }
