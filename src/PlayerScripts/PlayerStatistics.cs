@@ -35,7 +35,7 @@ public class PlayerStatistics : MonoBehaviour
 
     public IEnumerator CountDown(){
         while(LifeEssence > 0){
-            LifeEssence -= (Time.deltaTime) * 1;
+            LifeEssence -= Time.deltaTime;
             yield return null;
         }
     }
